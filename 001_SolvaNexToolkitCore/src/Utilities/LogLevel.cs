@@ -1,0 +1,20 @@
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Web.Services.Protocols;
+
+namespace SolvaNex.Toolkit.Core.Utilities
+{
+    /// <summary>
+    /// The numbers do not follow severity; Warning (5) sits above Debug (3).
+    /// </summary>
+    public enum LogLevel
+    {
+        Critical = 1,
+        Error = 2,
+        Debug = 3,
+        Verbose = 4,
+        Warning = 5,
+        Info = 6
+    }
+}

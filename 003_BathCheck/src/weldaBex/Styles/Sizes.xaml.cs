@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace weldaBex.Styles
+{
+    [XamlFilePath("Styles/Sizes.xaml")]
+    public partial class Sizes : ResourceDictionary
+    {
+        public Sizes()
+        {
+            // Sizes.xaml declares no entries, so this dictionary is empty once loaded.
+            InitializeComponent();
+        }
+    }
+}
