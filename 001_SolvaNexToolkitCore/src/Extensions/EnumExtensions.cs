@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using SolvaNex.Toolkit.Core.Attributes;
 
 namespace SolvaNex.Toolkit.Core.Extensions
@@ -124,6 +125,15 @@ namespace SolvaNex.Toolkit.Core.Extensions
         public static string GetValueAsString(this Enum enumVal)
         {
             return enumVal.ToString("d");
+        }
+
+        /// <summary>
+        /// Gets the attribute of the given type on the enum value, or null.
+        /// </summary>
+        public static T GetAttributeOfType<T>(this Enum enumVal) where T : Attribute
+        {
+            var member = enumVal.GetType().GetField(enumVal.ToString());
+            return member?.GetCustomAttribute<T>(false);
         }
     }
 }

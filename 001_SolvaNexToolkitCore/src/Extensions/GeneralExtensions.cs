@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 
 namespace SolvaNex.Toolkit.Core.Extensions
@@ -87,6 +88,15 @@ namespace SolvaNex.Toolkit.Core.Extensions
         public static bool IsAny<T>(this IEnumerable<T> enumeration)
         {
             return enumeration != null && enumeration.Any();
+        }
+
+        //Types
+        /// <summary>
+        /// Gets the attribute of the given type on the type, or null.
+        /// </summary>
+        public static T GetAttribute<T>(this System.Type type) where T : System.Attribute
+        {
+            return type.GetCustomAttribute<T>();
         }
     }
 }

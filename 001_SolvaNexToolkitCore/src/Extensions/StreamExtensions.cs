@@ -24,6 +24,14 @@ namespace SolvaNex.Toolkit.Core.Extensions
             }
         }
 
+        /// <summary>
+        /// Reads the stream from its current position to the end and returns it as base64.
+        /// </summary>
+        public static string ConvertToBase64(this Stream input)
+        {
+            return System.Convert.ToBase64String(input.ReadToEnd());
+        }
+
         public static async Task WriteStreamToFile(this Stream inputStream, string filePath, bool createDirectoryIfDoesntExist = true)
         {
             int bufferSize = 16 * 1024; //16k

@@ -1,7 +1,6 @@
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
-using System.Web.Services.Protocols;
 
 namespace SolvaNex.Toolkit.Core.Utilities
 {
@@ -15,6 +14,7 @@ namespace SolvaNex.Toolkit.Core.Utilities
         Debug = 3,
         Verbose = 4,
         Warning = 5,
-        Info = 6
+        Info = 6,
+        Important = 7
     }
 }

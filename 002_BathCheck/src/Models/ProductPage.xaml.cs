@@ -1,5 +1,4 @@
 using BathCheck.Models;
-using SolvaNex.Toolkit.Core.Rad;
 using System.Collections.Generic;
 
 namespace BathCheck.Models

@@ -8,7 +8,6 @@ using CommunityToolkit.Mvvm.Input;
 using BathCheck.Services;
 using SolvaNex.Toolkit.Core.Attributes;
 using BathCheck.Models;
-using SolvaNex.Toolkit.Core.Services;
 using System;
 
 namespace BathCheck.ViewModels.Products

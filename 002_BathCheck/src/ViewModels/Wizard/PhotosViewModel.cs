@@ -1,4 +1,3 @@
-using BathCheck.Core.Helpers;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using BathCheck.Models;

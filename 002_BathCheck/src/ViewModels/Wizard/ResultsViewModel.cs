@@ -63,7 +63,7 @@ namespace BathCheck.ViewModels.Wizard
 
             // Subscribing while visible and unsubscribing on disappearing means only the page on
             // screen rebuilds its results when the unit changes.
-            MessagingService.Subscribe(this, nameof(MessagingService.SwitchUnit), (sender, arg) => 
+            MessagingService.Subscribe(this, "SwitchUnit", (sender, arg) => 
             {
                 // Recomputes the unit suffix, the converted values and the accessory lists for the
                 // new unit.
@@ -78,7 +78,7 @@ namespace BathCheck.ViewModels.Wizard
         {
             base.ViewIsDisappearing();
 
-            MessagingService.Unsubscribe<object>(this, nameof(MessagingService.SwitchUnit));
+            MessagingService.Unsubscribe(this, "SwitchUnit");
         }
 
         #endregion

@@ -5,7 +5,6 @@ using BathCheck.Utilities;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using SolvaNex.Toolkit.Core.Attributes;
-using SolvaNex.Toolkit.Core.Utilities.Managers;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,17 +2,13 @@ using System;
 using System.Threading.Tasks;
 using BathCheck.Utilities;
 using BathCheck.Resources;
-using BathCheck.Extensions;
 using BathCheck.Services;
 using BathCheck.Models;
 using System.Runtime;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.ComponentModel;
 using SolvaNex.Toolkit.Core.Attributes;
-using SolvaNex.Toolkit.Core.ViewModels;
 using SolvaNex.Toolkit.Core.Extensions;
-using SolvaNex.Toolkit.Core.Interfaces;
-using SolvaNex.Toolkit.Core.Helpers;
 
 namespace BathCheck.ViewModels.Wizard.Shower
 {

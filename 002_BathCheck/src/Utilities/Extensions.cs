@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace BathCheck.Utilities
+{
+    /// <summary>
+    /// Unit conversions and HTML helpers used across the wizard.
+    /// </summary>
+    public static class Extensions
+    {
+        public static double ToInches(this double millimetres)
+        {
+            return millimetres / 25.4;
+        }
+
+        public static double ToMillimetres(this double inches)
+        {
+            return inches * 25.4;
+        }
+
+        /// <summary>
+        /// Renders the items as an HTML unordered list, one list item each.
+        /// </summary>
+        public static string ToHtmlList(this List<string> items)
+        {
+            return $"<ul>{string.Concat(items.Select(x => $"<li>{x}</li>"))}</ul>";
+        }
+    }
+}
