@@ -1,11 +1,11 @@
-using Xamarin.CommunityToolkit.Helpers;
 using BathCheck.Resources;
 using BathCheck.Forms.Pages;
 using BathCheck.Services;
 using BathCheck.Forms.Services;
 using TinyIoC;
-using BathCheck.Utils;
 using Xamarin.Essentials;
+
+[assembly: Xamarin.Forms.Xaml.XamlCompilation(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
 
 namespace BathCheck.Forms
 {

@@ -1,4 +1,3 @@
-using Xamarin.CommunityToolkit.Helpers;
 using BathCheck.Resources;
 using BathCheck.Forms.Pages;
 

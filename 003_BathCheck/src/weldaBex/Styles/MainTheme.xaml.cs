@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace weldaBex.Styles
 {
-    [XamlFilePath("Styles/MainTheme.xaml")]
     public partial class MainTheme : ResourceDictionary
     {
 		public MainTheme()

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace weldaBex.Styles
 {
-    [XamlFilePath("Styles/Sizes.xaml")]
     public partial class Sizes : ResourceDictionary
     {
         public Sizes()

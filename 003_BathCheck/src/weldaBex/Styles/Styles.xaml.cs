@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace weldaBex.Styles
 {
-    [XamlFilePath("Styles/Styles.xaml")]
     public partial class Styles : ResourceDictionary
     {
         public Styles()

@@ -1,8 +1,6 @@
 using BathCheck.Models;
 using System.Collections.Generic;
 using Xamarin.Forms;
-using Xamarin.CommunityToolkit.Effects;
-using Xamarin.CommunityToolkit.Converters;
 using BathCheck.Forms.Resources;
 
 namespace BathCheck.Forms.Controls

@@ -1,5 +1,4 @@
 using BathCheck.Resources;
-using Xamarin.CommunityToolkit.Effects;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -6,7 +6,6 @@ using BathCheck.Forms.Controls;
 
 namespace BathCheck.Forms.Pages
 {
-    [XamlFilePath("Pages/Wizard/LocationPage.xaml")]
     public partial class LocationPage : BasePage<LocationViewModel>
     {
         /// <summary>

@@ -1,7 +1,4 @@
 using BathCheck.Forms.Controls;
-using Xamarin.CommunityToolkit.Effects;
-using Xamarin.CommunityToolkit.Extensions;
-using Xamarin.CommunityToolkit.Helpers;
 using Xamarin.Forms;
 
 namespace BathCheck.Forms.Pages

@@ -1,13 +1,14 @@
+using BathCheck.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace BathCheck.Forms.Pages
 {
-    public partial class PrivacyPolicyPage : BasePage<BathCheck.ViewModels.PrivacyPolicyViewModel>
+    public partial class PrivacyPolicyPage : BasePage<PrivacyPolicyViewModel>
     {
         public PrivacyPolicyPage()
         {
-            // Loads the XAML layout; named elements stay null until this runs.
+            // Loads PrivacyPolicyPage.xaml; must run before any controls declared there are used.
             InitializeComponent();
         }
     }

@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Newtonsoft.Json;
 using BathCheck.Models;
 using BathCheck.Resources;
-using SolvaNex.Toolkit.Services;
 using Xamarin.Essentials;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.CommunityToolkit.Effects;

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BathCheck.Forms.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProductDetailsPage : BasePage<ProductDetailsViewModel>
     {
         private DataTemplate CreateImageTemplate()

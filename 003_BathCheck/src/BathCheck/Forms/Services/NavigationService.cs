@@ -1,5 +1,4 @@
 using BathCheck.Forms.Pages;
-using BathCheck.Forms.Pages.Wizard;
 using BathCheck.Services;
 using SolvaNex.Toolkit.Core.Utilities;
 using System;

@@ -1,4 +1,4 @@
-namespace BathCheck.Forms.Pages.Products
+namespace BathCheck.Forms.Pages
 {
     using BathCheck.ViewModels.Products;
 

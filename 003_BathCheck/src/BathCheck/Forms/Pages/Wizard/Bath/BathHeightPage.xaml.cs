@@ -1,7 +1,7 @@
 using BathCheck.ViewModels.Wizard.Bath;
 using Xamarin.Forms.Xaml;
 
-namespace BathCheck.Forms.Pages.Wizard.Bath
+namespace BathCheck.Forms.Pages
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class BathHeightPage : BasePage<BathHeightViewModel>
