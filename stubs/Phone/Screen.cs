@@ -291,24 +291,19 @@ namespace Phone
         }
 
         /// <summary>
-        /// What an element shows: its labels and buttons, or else its images' names.
+        /// What an element shows: its labels, buttons and images, or else its type.
         /// </summary>
         private static string TextOf(Element element)
         {
-            var all = new[] { element }.Concat(Descendants(element)).ToList();
-            var texts = all.Select(e => e switch
+            var texts = new[] { element }.Concat(Descendants(element)).Select(e => e switch
             {
                 Label label => LabelText(label),
                 Button button => button.Text,
+                Image image when image.Source is FileImageSource file && !string.IsNullOrEmpty(file.File) => $"(image {file.File})",
                 _ => null
             }).Where(t => !string.IsNullOrWhiteSpace(t)).ToList();
 
-            if (texts.Count == 0)
-            {
-                texts = all.OfType<Image>().Select(i => (i.Source as FileImageSource)?.File).Where(t => !string.IsNullOrEmpty(t)).ToList();
-            }
-
-            return string.Join(" ", texts);
+            return texts.Count > 0 ? string.Join(" ", texts) : $"({element.GetType().Name})";
         }
 
         private static string LabelText(Label label)

@@ -31,7 +31,7 @@ namespace BathCheck.ViewModels.Wizard
                 // Any label not matched above clears the title and goes straight to the product
                 // range.
                 SessionService.CurrentTitle = "";
-                await NavigationService.NavigateToPageAsync("product-range", "", true);
+                await NavigationService.NavigateToPageAsync("product-range", "", true, false);
             }
         }
     }

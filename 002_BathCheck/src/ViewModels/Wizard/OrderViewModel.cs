@@ -91,14 +91,14 @@ namespace BathCheck.ViewModels.Wizard
 
             var json = (string)returnedData;
             SelectedAccessories = new List<Product>(JsonConvert.DeserializeObject<List<Product>>(json));
-            // The count is rebuilt from both lists because the review page can return a changed
-            // selection.
-            AccessoryCount = RequiredAccessories.Count() + SelectedAccessories.Count();
-
             // Assumes RequiredAccessories still holds the chair at index 0, as put back by Next
             // before navigating; taking it off again keeps the list to accessories only.
             _chair = RequiredAccessories[0];
             RequiredAccessories.RemoveAt(0);
+
+            // The count is rebuilt from both lists because the review page can return a changed
+            // selection.
+            AccessoryCount = RequiredAccessories.Count() + SelectedAccessories.Count();
         }
 
         void RemoveOptionalAccessories()

@@ -452,9 +452,10 @@ namespace BathCheck.ViewModels.Wizard
 
                 var bathInstructions = SessionService.BathInstructions;
 
-                // Inserted at the head on every call, including each unit switch; the Back paths
-                // remove one copy again when the result is not SB1.
-                bathInstructions.Insert(0, AppText.SB2LiteDescription);
+                // Inserted at the head once, however often the unit is switched; the Back paths
+                // remove it again when the result is not SB1.
+                if (!bathInstructions.Any(x => x == AppText.SB2LiteDescription))
+                    bathInstructions.Insert(0, AppText.SB2LiteDescription);
 
                 // The plastic-bathtub instruction is added only once and is removed again on Back.
                 if (SettingsService.IsPlasticBathtub)

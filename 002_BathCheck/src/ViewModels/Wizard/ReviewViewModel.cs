@@ -157,6 +157,11 @@ public partial class ReviewViewModel : BaseViewModel
 
     public bool IsShowingOptions => IsTherapist || IsSupplier || IsNeedingAssistance;
 
+    /// <summary>
+    /// The measurements the wizard confirmed, which the user measurements step adds to.
+    /// </summary>
+    public List<ReviewAnswer> Measurements => SessionService.Measurements;
+
     public bool IsEmailValid => IsEmailValidValidation();
 
     public bool IsSaveValid => !FullName.IsNullOrWhiteSpace() && !EmailAddress.IsNullOrWhiteSpace() && EmailAddress.IsValidEmail() && !Country.IsNullOrWhiteSpace() && !State.IsNullOrWhiteSpace() && !ClientReference.IsNullOrWhiteSpace();

@@ -98,6 +98,8 @@ namespace BathCheck.ViewModels.Wizard.Bath
             base.Init(initData);
             // Negative stored values map back to an empty field rather than showing -1.
             Distance = SettingsService.BathWallDistance >= 0 ? (double?)SettingsService.BathWallDistance : null;
+            if (SettingsService.IsImperial)
+                Distance = Distance?.ToInches();
         }
     }
 }

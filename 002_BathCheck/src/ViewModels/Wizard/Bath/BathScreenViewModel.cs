@@ -119,6 +119,8 @@ namespace BathCheck.ViewModels.Wizard.Bath
         {
             base.Init(initData);
             Length = SettingsService.BathLengthScreen >= 0 ? (double?)SettingsService.BathLengthScreen : null;
+            if (SettingsService.IsImperial)
+                Length = Length?.ToInches();
         }
     }
 }

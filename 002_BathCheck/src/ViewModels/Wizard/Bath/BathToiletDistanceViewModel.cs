@@ -147,6 +147,8 @@ namespace BathCheck.ViewModels.Wizard.Bath
             base.Init(initData);
             // Negative stored values map back to an empty field rather than showing -1.
             Distance = SettingsService.BathToiletDistance >= 0 ? (double?)SettingsService.BathToiletDistance : null;
+            if (SettingsService.IsImperial)
+                Distance = Distance?.ToInches();
         }
     }
 }

@@ -63,6 +63,13 @@ namespace BathCheck.ViewModels.Wizard.Bath
             Height = SettingsService.BathToiletHeight >= 0 ? SettingsService.BathToiletHeight : null;
             WidthAtFloor = SettingsService.BathToiletWidthAtFloor >= 0 ? SettingsService.BathToiletWidthAtFloor : null;
             WidthAtRim = SettingsService.BathToiletWidthAtRim >= 0 ? SettingsService.BathToiletWidthAtRim : null;
+
+            if (SettingsService.IsImperial)
+            {
+                Height = Height?.ToInches();
+                WidthAtFloor = WidthAtFloor?.ToInches();
+                WidthAtRim = WidthAtRim?.ToInches();
+            }
         }
 
         [RelayCommand]

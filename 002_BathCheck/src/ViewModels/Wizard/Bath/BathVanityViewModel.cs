@@ -33,6 +33,8 @@ namespace BathCheck.ViewModels.Wizard.Bath
 
             // A negative stored value means "not entered" and shows as an empty field.
             Distance = SettingsService.BathVanityDistance >= 0 ? SettingsService.BathVanityDistance : null;
+            if (SettingsService.IsImperial)
+                Distance = Distance?.ToInches();
         }
 
         [RelayCommand]

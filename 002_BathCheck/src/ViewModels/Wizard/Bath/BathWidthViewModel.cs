@@ -33,6 +33,8 @@ namespace BathCheck.ViewModels.Wizard.Bath
             base.Init(initData);
 
             Width = SettingsService.BathWidth >= 0 ? SettingsService.BathWidth : null;
+            if (SettingsService.IsImperial)
+                Width = Width?.ToInches();
         }
 
         [RelayCommand]

@@ -36,9 +36,10 @@ public partial class ShowerClearanceViewModel : BaseViewModel
     public override void Init(object initData)
     {
         base.Init(initData);
-        // Loaded as stored in millimetres with no conversion to inches, unlike the bathroom entry
-        // step.
+        // Stored in millimetres, and shown in inches when imperial is on.
         this.Width = SettingsService.ShowerClearance >= 0 ? (double?)SettingsService.ShowerClearance : null;
+        if (SettingsService.IsImperial)
+            this.Width = Width?.ToInches();
     }
 
 

@@ -64,9 +64,14 @@ public partial class ShowerDimensionsViewModel : BaseViewModel
     public override void Init(object initData)
     {
         base.Init(initData);
-        // Loaded as stored in millimetres, with no conversion for imperial display.
+        // Stored in millimetres, and shown in inches when imperial is on.
         this.Width = SettingsService.ShowerWidth >= 0 ? (double?)SettingsService.ShowerWidth : null;
         this.Depth = SettingsService.ShowerDepth >= 0 ? (double?)SettingsService.ShowerDepth : null;
+        if (SettingsService.IsImperial)
+        {
+            this.Width = Width?.ToInches();
+            this.Depth = Depth?.ToInches();
+        }
     }
 
 

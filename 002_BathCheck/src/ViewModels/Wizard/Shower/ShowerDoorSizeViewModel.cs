@@ -14,7 +14,7 @@ public partial class ShowerDoorSizeViewModel : BaseViewModel
     #region Observable Properties
 
     /// <summary>
-    /// Shown as stored in millimetres; Init does no conversion to inches.
+    /// Stored in millimetres; Init shows it in inches when imperial is on.
     /// </summary>
     [ObservableProperty]
     private double? width;
@@ -36,6 +36,8 @@ public partial class ShowerDoorSizeViewModel : BaseViewModel
     {
         base.Init(initData);
         this.Width = SettingsService.ShowerDoorWidth >= 0 ? (double?)SettingsService.ShowerDoorWidth : null;
+        if (SettingsService.IsImperial)
+            this.Width = Width?.ToInches();
     }
 
     [RelayCommand]

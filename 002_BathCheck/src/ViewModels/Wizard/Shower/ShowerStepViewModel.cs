@@ -49,6 +49,11 @@ namespace BathCheck.ViewModels.Wizard.Shower
 			// A negative stored height means "not yet entered" and shows as an empty field.
 			InsideHeight = SettingsService.ShowerStepInsideHeight < 0 ? (double?)null : SettingsService.ShowerStepInsideHeight;
 			OutsideHeight = SettingsService.ShowerStepOutsideHeight < 0 ? (double?)null : SettingsService.ShowerStepOutsideHeight;
+			if (SettingsService.IsImperial)
+			{
+				InsideHeight = InsideHeight?.ToInches();
+				OutsideHeight = OutsideHeight?.ToInches();
+			}
 		}
 
 		[RelayCommand]

@@ -67,8 +67,9 @@ namespace BathCheck.Forms.Pages
         {
             base.OnDisappearing();
 
-            // Pairs with the subscription in OnAppearing, which runs each time the page appears.
+            // Pairs with the subscriptions in OnAppearing, which runs each time the page appears.
             MessagingCenter.Unsubscribe<object, string>(this, "ChangeOrderState");
+            MessagingCenter.Unsubscribe<object, string>(this, "Snackbar");
         }
     }
 }

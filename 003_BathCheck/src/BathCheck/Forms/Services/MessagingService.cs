@@ -32,9 +32,9 @@ namespace BathCheck.Forms.Services
 
         public void Unsubscribe(object subscriber, string message)
         {
-            // Removes only subscriptions made without an argument; those made through the string
-            // overload stay registered.
+            // Removes the subscriptions made through either overload.
             MessagingCenter.Unsubscribe<object>(subscriber, message);
+            MessagingCenter.Unsubscribe<object, string>(subscriber, message);
         }
     }
 }
