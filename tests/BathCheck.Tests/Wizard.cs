@@ -71,6 +71,39 @@ namespace BathCheck.Tests
         }
 
         /// <summary>
+        /// From the home page to the review of a shower with a step, with a photo from the gallery
+        /// if asked for.
+        /// </summary>
+        public static string ShowerToReview(Phone.Phone phone, bool withPhoto = false)
+        {
+            ShowerToPhotos(phone);
+            if (withPhoto)
+            {
+                AddImage("Pictures", "bathroom.jpg");
+                phone.Do($"tap {AppText.Upload}", $"answer {AppText.ChoosePhoto}");
+            }
+            phone.Do("tap Next", "tap Next");
+            phone.WaitFor(AppText.UserMeasurementsHeading);
+            return phone.Do("tap Next", $"tap {AppText.OrderNextButton}");
+        }
+
+        /// <summary>
+        /// Waits until the condition holds, for ten seconds at the most.
+        /// </summary>
+        public static void WaitUntil(System.Func<bool> condition)
+        {
+            var waited = System.Diagnostics.Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (waited.Elapsed.TotalSeconds > 10)
+                {
+                    throw new System.TimeoutException("The condition did not hold in time.");
+                }
+                System.Threading.Thread.Sleep(50);
+            }
+        }
+
+        /// <summary>
         /// Puts an image in the device's gallery or camera folder.
         /// </summary>
         public static void AddImage(string folder, string name)

@@ -333,7 +333,7 @@ public partial class ReviewViewModel : BaseViewModel
 
         _bathCheckApi = RestService.For<
             IBathCheckApi>(
-            "https://api-endpoint.example"
+            Environment.GetEnvironmentVariable("BATHCHECK_API_URL") ?? "https://api-endpoint.example"
         );
 
         FullName = SecureSettingsService.FullName;
