@@ -17,6 +17,8 @@ namespace BathCheck.Tests
         {
             Environment.SetEnvironmentVariable("BATHCHECK_DEVICE", Path.Combine(Path.GetTempPath(), "bathcheck-tests", Guid.NewGuid().ToString("N")));
             Environment.SetEnvironmentVariable("BATHCHECK_PLATFORM", platform);
+            // The data handed to the next page is static, and a fresh process starts without it.
+            BathCheck.Forms.Services.NavigationServiceHelpers.CurrentData = null;
             var phone = Phone.Phone.Start();
             phone.WaitFor(Resources.AppText.HomePageBathroomWizard);
             return phone;

@@ -49,7 +49,8 @@ namespace BathCheck.Tests
             Assert.Contains(AppText.HomePageHowTo, phone.Do($"tab {AppText.HomeTab}"));
             Assert.Contains(AppText.WizardLocationButton1, phone.Do($"tab {AppText.WizardTab}"));
             Assert.Contains(AppText.CushionMatrix, phone.Do($"tab {AppText.ProductsTab}"));
-            Assert.Contains("You have no history", phone.Do($"tab {AppText.AccountTab}"));
+            phone.Do($"tab {AppText.AccountTab}");
+            phone.WaitFor("You have no history");
             Assert.Contains("Privacy Policy", phone.Do($"tab {AppText.SettingsTab}"));
         }
     }

@@ -123,13 +123,14 @@ namespace BathCheck.Tests
             Wizard.AddImage("Pictures", "gallery.jpg");
             Assert.Contains(AppText.ChoosePhoto, phone.Do($"tap {AppText.Upload}"));
             phone.Do($"answer {AppText.ChoosePhoto}");
+            phone.WaitFor("No Image (image " + System.IO.Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "gallery.jpg"));
             Wizard.AddImage("Camera", "camera.jpg");
-            var two = phone.Do($"tap {AppText.Upload}", $"answer {AppText.TakePhoto}");
-            Assert.Contains("No Image (image " + System.IO.Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "gallery.jpg"), two);
-            Assert.Contains("camera.jpg)", two);
+            phone.Do($"tap {AppText.Upload}", $"answer {AppText.TakePhoto}");
+            phone.WaitFor("camera.jpg)");
 
             Wizard.AddImage("Pictures", "third.jpg");
             phone.Do($"tap {AppText.Upload}", $"answer {AppText.ChoosePhoto}");
+            phone.WaitFor("third.jpg)");
             Assert.Contains(AppText.UploadErrorBody, phone.Do($"tap {AppText.Upload}"));
             phone.Do($"answer {AppText.Ok}");
 
