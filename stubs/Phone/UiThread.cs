@@ -28,11 +28,17 @@ namespace Phone
 
         public bool IsCurrent => Thread.CurrentThread == _thread;
 
+        /// <summary>
+        /// Queues the action; once the phone is off, what is posted is dropped.
+        /// </summary>
         public void Post(Action action)
         {
-            if (!_queue.IsAddingCompleted)
+            try
             {
                 _queue.Add(action);
+            }
+            catch (InvalidOperationException)
+            {
             }
         }
 

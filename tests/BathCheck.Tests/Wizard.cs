@@ -76,15 +76,24 @@ namespace BathCheck.Tests
         /// </summary>
         public static string ShowerToReview(Phone.Phone phone, bool withPhoto = false)
         {
+            ShowerToMeasurements(phone, withPhoto);
+            return phone.Do("tap Next", $"tap {AppText.OrderNextButton}");
+        }
+
+        /// <summary>
+        /// From the home page to the user measurements of a shower with a step, past its results.
+        /// </summary>
+        public static void ShowerToMeasurements(Phone.Phone phone, bool withPhoto = false)
+        {
             ShowerToPhotos(phone);
             if (withPhoto)
             {
                 AddImage("Pictures", "bathroom.jpg");
                 phone.Do($"tap {AppText.Upload}", $"answer {AppText.ChoosePhoto}");
+                phone.WaitFor("bathroom.jpg)");
             }
             phone.Do("tap Next", "tap Next");
             phone.WaitFor(AppText.UserMeasurementsHeading);
-            return phone.Do("tap Next", $"tap {AppText.OrderNextButton}");
         }
 
         /// <summary>

@@ -144,9 +144,7 @@ namespace BathCheck.Tests
         public void BodyMeasurementsAddTheirProductsAndShowOnReview()
         {
             using var phone = Phones.Start();
-            Wizard.ShowerToPhotos(phone);
-            phone.Do("tap Next", "tap Next");
-            phone.WaitFor(AppText.UserMeasurementsHeading);
+            Wizard.ShowerToMeasurements(phone);
 
             var order = phone.Do(Wizard.Type(AppText.UserMeasurementsPlaceholder, 350),
                 $"tap {AppText.UserMeasurementsLowerLegLengthTitle}", "type 5 400",
@@ -165,9 +163,7 @@ namespace BathCheck.Tests
         public void AnOptionalAccessoryAddedOnOrderShowsAToastAndRaisesTheCount()
         {
             using var phone = Phones.Start();
-            Wizard.ShowerToPhotos(phone);
-            phone.Do("tap Next", "tap Next");
-            phone.WaitFor(AppText.UserMeasurementsHeading);
+            Wizard.ShowerToMeasurements(phone);
             Assert.EndsWith("\n1\n", phone.Do("tap Next"));
 
             var optional = phone.Do($"tap {AppText.OrderOptional}");
@@ -182,9 +178,7 @@ namespace BathCheck.Tests
         public void ReviewChangesQuantitiesOpensTheSeatAndHandsOptionalItemsBack()
         {
             using var phone = Phones.Start();
-            Wizard.ShowerToPhotos(phone);
-            phone.Do("tap Next", "tap Next");
-            phone.WaitFor(AppText.UserMeasurementsHeading);
+            Wizard.ShowerToMeasurements(phone);
             phone.Do("tap Next", $"tap {AppText.OrderOptional}", $"tap {AppText.OrderAdd}");
 
             Assert.Contains(")  x 2", phone.Do($"tap {AppText.OrderNextButton}", "tap +"));
@@ -202,9 +196,7 @@ namespace BathCheck.Tests
         public void SaveStoresTheResultsOnceTheRequiredDetailsAreGiven()
         {
             using var phone = Phones.Start();
-            Wizard.ShowerToPhotos(phone);
-            phone.Do("tap Next", "tap Next");
-            phone.WaitFor(AppText.UserMeasurementsHeading);
+            Wizard.ShowerToMeasurements(phone);
             phone.Do("tap Next", $"tap {AppText.OrderNextButton}", "tap Save");
 
             phone.Do("type Full name Sam Example", "type Email address sam@", "type Country Australia", "type State NSW", "type Post code 2000", "type Client reference Room 4");
@@ -297,9 +289,7 @@ namespace BathCheck.Tests
         public void HipsWiderThanEverySeatBlockTheWizard()
         {
             using var phone = Phones.Start();
-            Wizard.ShowerToPhotos(phone);
-            phone.Do("tap Next", "tap Next");
-            phone.WaitFor(AppText.UserMeasurementsHeading);
+            Wizard.ShowerToMeasurements(phone);
 
             var blocked = phone.Do(Wizard.Type(AppText.UserMeasurementsPlaceholder, 671),
                 $"tap {AppText.UserMeasurementsLowerLegLengthTitle}", "type 5 400",
