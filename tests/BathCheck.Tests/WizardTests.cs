@@ -91,7 +91,7 @@ namespace BathCheck.Tests
             var inches = phone.Do($"tap {AppText.Inches}");
             Assert.Contains($"({AppText.ShowerDoorSizeEntry}{AppText.Inches.ToLower()})", inches);
             Assert.Contains($"] {AppText.Millimetres}", inches);
-            Assert.Contains($"{460 / 25.4} {AppText.Inches.ToLower()}", phone.Do("tap Next"));
+            Assert.Contains($"18.11 {AppText.Inches.ToLower()}", phone.Do("tap Next"));
 
             Assert.Contains($"({AppText.ShowerDoorSizeEntry}{AppText.MillimetresUnit})", phone.Do($"tap {AppText.Millimetres}"));
         }
@@ -111,7 +111,7 @@ namespace BathCheck.Tests
             // A step built anew from what was stored shows it in inches again.
             phone.Do(Wizard.Type(AppText.ShowerDoorSizeEntry, 24), "tap Next", "tap Back", "tap Back", "tap Next");
             var field = phone.WaitFor(AppText.ShowerDoorSizeHeading).Split('\n').First(l => l.Contains($"({AppText.ShowerDoorSizeEntry}"));
-            Assert.Equal(24, double.Parse(field.Substring(field.IndexOf(')') + 2)), 6);
+            Assert.Equal(24.02, double.Parse(field.Substring(field.IndexOf(')') + 2)));
         }
 
         [Fact]
@@ -160,6 +160,21 @@ namespace BathCheck.Tests
         }
 
         [Fact]
+        public void BodyMeasurementsInInchesMeetTheDoorInOneUnitAndComeBackInInches()
+        {
+            using var phone = Phones.Start();
+            Wizard.ShowerToMeasurements(phone);
+
+            var warned = phone.Do($"tap {AppText.Inches}", Wizard.Type(AppText.UserMeasurementsPlaceholder, 24),
+                $"tap {AppText.UserMeasurementsLowerLegLengthTitle}", "type 5 16",
+                $"tap {AppText.UserMeasurementsSeatDepthTitle}", "type 7 18", "tap Next");
+            Assert.Contains(AppText.UserMeasurementsWiderThanDoor, warned);
+
+            phone.Do(Wizard.TapNth(warned, AppText.Next, 2), "tap Back", "tap Back", "tap Next");
+            Assert.Contains($"{AppText.Inches.ToLower()}) 24.02", phone.WaitFor(AppText.UserMeasurementsHeading));
+        }
+
+        [Fact]
         public void AnOptionalAccessoryAddedOnOrderShowsAToastAndRaisesTheCount()
         {
             using var phone = Phones.Start();
@@ -175,21 +190,18 @@ namespace BathCheck.Tests
         }
 
         [Fact]
-        public void ReviewChangesQuantitiesOpensTheSeatAndHandsOptionalItemsBack()
+        public void ReviewHandsItsChangesToTheOrderPageAfterTheSeatsSpecs()
         {
             using var phone = Phones.Start();
             Wizard.ShowerToMeasurements(phone);
-            phone.Do("tap Next", $"tap {AppText.OrderOptional}", $"tap {AppText.OrderAdd}");
-
-            Assert.Contains(")  x 2", phone.Do($"tap {AppText.OrderNextButton}", "tap +"));
-            Assert.DoesNotContain(")  x 2", phone.Do("tap -"));
-            Assert.EndsWith("\n2\n", phone.Do($"tap {AppText.ReviewEdit}"));
-
-            var items = phone.Do($"tap {AppText.OrderNextButton}").Split('\n').Count(l => l.Contains(")  x "));
-            Assert.Equal(items - 1, phone.Do("tap -").Split('\n').Count(l => l.Contains(")  x ")));
+            phone.Do("tap Next", $"tap {AppText.OrderOptional}", $"tap {AppText.OrderAdd}", $"tap {AppText.OrderNextButton}");
 
             Assert.Contains("SB-1", phone.Do("tap (SB1)"));
             Assert.Contains(AppText.ReviewHeading, phone.Do("tap Back"));
+            Assert.Contains(")  x 2", phone.Do("tap +"));
+            Assert.DoesNotContain(")  x 2", phone.Do("tap -"));
+            Assert.EndsWith("\n1\n", phone.Do("tap -", $"tap {AppText.ReviewEdit}"));
+            Assert.Single(phone.Do($"tap {AppText.OrderNextButton}").Split('\n'), l => l.Contains("(SB1)  x "));
         }
 
         [Fact]

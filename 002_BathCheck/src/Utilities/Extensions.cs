@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -10,12 +11,12 @@ namespace BathCheck.Utilities
     {
         public static double ToInches(this double millimetres)
         {
-            return millimetres / 25.4;
+            return Math.Round(millimetres / 25.4, 2);
         }
 
         public static double ToMillimetres(this double inches)
         {
-            return inches * 25.4;
+            return Math.Round(inches * 25.4);
         }
 
         /// <summary>

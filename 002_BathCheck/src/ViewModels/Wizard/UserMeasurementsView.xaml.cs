@@ -271,10 +271,16 @@ namespace BathCheck.ViewModels.Wizard
             }
 
             // Settings hold millimetres with -1 for "not entered", so any negative value is shown
-            // as an empty field. A stored 0 is loaded as 0.
+            // as an empty field. A stored 0 is loaded as 0. Imperial shows them in inches.
             this.HipWidth = SettingsService.HipWidth >= 0 ? (double?)SettingsService.HipWidth : null;
             this.LowerLegLength = SettingsService.LowerLegLength >= 0 ? (double?)SettingsService.LowerLegLength : null;
             this.SeatDepth = SettingsService.SeatDepth >= 0 ? (double?)SettingsService.SeatDepth : null;
+            if (SettingsService.IsImperial)
+            {
+                this.HipWidth = HipWidth?.ToInches();
+                this.LowerLegLength = LowerLegLength?.ToInches();
+                this.SeatDepth = SeatDepth?.ToInches();
+            }
         }
 
         /// <summary>
@@ -347,8 +353,8 @@ namespace BathCheck.ViewModels.Wizard
                 return;
             }
 
-            // If hip width > door width AND is SB1.
-            if (_isSB1 && this.HipWidth > SettingsService.ShowerDoorWidth)
+            // If hip width > door width AND is SB1. The door is stored in millimetres.
+            if (_isSB1 && this.HipWidth > (SettingsService.IsImperial ? SettingsService.ShowerDoorWidth.ToInches() : SettingsService.ShowerDoorWidth))
             {
                 ErrorMessage = AppText.UserMeasurementsWiderThanDoor;
                 this.CanContinue = true;

@@ -50,6 +50,7 @@ public partial class ShowerBathroomEntryViewModel : BaseViewModel
         // A null Width fails every comparison and falls to the blocking branch.
         if (Width >= defaultWidthNoWarning)
         {
+            ErrorMessage = "";
             await Continue();
         }
         else if (Width >= defaultWidthWarning1)

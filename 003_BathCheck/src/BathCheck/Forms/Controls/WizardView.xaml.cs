@@ -20,11 +20,10 @@ namespace BathCheck.Forms.Controls
         bool hasTwoFields;
 
         /// <summary>
-        /// Static, so it is shared by every WizardView instance. The metric branch of ValueChanged
-        /// shows the number from the last bare ErrorValue seen by any instance, not necessarily
-        /// this one.
+        /// Each view's own, so the metric branch of ValueChanged shows the number from the last
+        /// bare ErrorValue seen by this instance.
         /// </summary>
-        private static double _originalValue;
+        private double _originalValue;
 
         /// <summary>
         ///  Initializes a new instance of the <see cref="WizardView"/> class.
@@ -567,7 +566,7 @@ namespace BathCheck.Forms.Controls
                     // loses its last space-separated word. A bare number is instead stored in
                     // _originalValue before any unit is added, so the metric branch below can
                     // recover it later.
-                    if (view.ErrorValue.Contains($"{AppText.Inches.ToLower()}") || view.ErrorValue.Contains($"{AppText.MillimetresUnit}")) view.ErrorValue = view.ErrorValue.Substring(0, view.ErrorValue.LastIndexOf(' ')).TrimEnd(); else _originalValue = double.Parse(view.ErrorValue);
+                    if (view.ErrorValue.Contains($"{AppText.Inches.ToLower()}") || view.ErrorValue.Contains($"{AppText.MillimetresUnit}")) view.ErrorValue = view.ErrorValue.Substring(0, view.ErrorValue.LastIndexOf(' ')).TrimEnd(); else view._originalValue = double.Parse(view.ErrorValue);
 
                     string unit = App.AppSettings.IsImperial ? $"{ AppText.Inches.ToLower() }" : $"{ AppText.MillimetresUnit }";
                     // Parsed with the current culture, after any unit has been stripped above.
@@ -577,7 +576,7 @@ namespace BathCheck.Forms.Controls
                     // _originalValue rather than the parsed number. For example, a bare "1500" in
                     // metric becomes "1500 " followed by the MillimetresUnit text, with
                     // _originalValue left at 1500.
-                    view.ErrorValue = $"{ (App.AppSettings.IsImperial ? result.ToInches() : _originalValue).ToString() } { unit }";
+                    view.ErrorValue = $"{ (App.AppSettings.IsImperial ? result.ToInches() : view._originalValue).ToString() } { unit }";
 
                 }
             }

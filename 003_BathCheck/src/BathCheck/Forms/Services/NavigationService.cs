@@ -59,9 +59,10 @@ namespace BathCheck.Forms.Services
         {
             if (data != null)
             {
-                // The result is handed to the previous view model before the pop, so it is in
-                // place when that page shows again.
-                BathCheck.Forms.Pages.BasePageHelpers.PreviousViewModel.ReverseInit(data);
+                // The result is handed to the view model of the page under the top of the current
+                // tab's stack before the pop, so it is in place when that page shows again.
+                var stack = AppTabs.CurrentPage.Navigation.NavigationStack;
+                ((BathCheck.ViewModels.BaseViewModel)stack[stack.Count - 2].BindingContext).ReverseInit(data);
             }
 
             if (modal)
