@@ -60,6 +60,19 @@ namespace BathCheck.Tests
         }
 
         [Fact]
+        public void TheAutomatedCopyOfASavedEmailInInchesGoesToTheImperialOfficeToo()
+        {
+            using var phone = Phones.Start();
+            Wizard.ShowerToMeasurements(phone);
+            phone.Do($"tap {AppText.Inches}", "tap Next", $"tap {AppText.OrderNextButton}");
+            FillTherapist(phone);
+            phone.Do("type Client reference Room 4", "tap Send email");
+
+            Wizard.WaitUntil(() => Outbox("auto").Length == 1);
+            Assert.Contains("info@imperial-office.example", File.ReadAllText(Outbox("auto").Single()));
+        }
+
+        [Fact]
         public void AnEmailIsRefusedForABadRecipientOrMissingDetails()
         {
             using var phone = Phones.Start();
@@ -80,14 +93,17 @@ namespace BathCheck.Tests
         {
             using var phone = Phones.Start();
             Wizard.ShowerToReview(phone);
-            FillTherapist(phone);
 
-            var popup = phone.Do("tap (image close)", "tap Print");
+            var popup = phone.Do("tap Print", "type Full name Sam Example", "type Email address sam@example.com", "type Phone number 0400 000 000",
+                "type Country Australia", "type State NSW", "type Post code 2000", "type Client reference Room 4");
             phone.Do(Wizard.TapNth(popup, "Print", 2));
             phone.WaitFor("[printer] ");
             var printed = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Xamarin.Essentials.FileSystem.AppDataDirectory), "Printed", "PrintBathCheckResult.html"));
             Assert.Contains("Name: Sam Example", printed);
+            Assert.Contains("Phone: 0400 000 000", printed);
+            Assert.Contains("Client Reference: Room 4", printed);
             Assert.Contains("(SB1) x 1", printed);
+            Assert.DoesNotContain("<li></li>", printed);
         }
 
         [Fact]

@@ -85,6 +85,7 @@ namespace BathCheck.Tests
             var screen = phone.Do("tap sb2dimensionsone");
             Assert.Contains("(image sb2dimensionsone)", screen);
             Assert.DoesNotContain("tabs:", screen);
+            phone.WaitFor("[analytics] Image View of sb2dimensionsone");
 
             screen = phone.Do("tap Close");
             Assert.Contains(AppText.SB2, screen);

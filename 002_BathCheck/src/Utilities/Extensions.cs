@@ -20,11 +20,11 @@ namespace BathCheck.Utilities
         }
 
         /// <summary>
-        /// Renders the items as an HTML unordered list, one list item each.
+        /// Renders the items as an HTML unordered list, one list item each, skipping blank items.
         /// </summary>
         public static string ToHtmlList(this List<string> items)
         {
-            return $"<ul>{string.Concat(items.Select(x => $"<li>{x}</li>"))}</ul>";
+            return $"<ul>{string.Concat(items.Where(x => !string.IsNullOrWhiteSpace(x)).Select(x => $"<li>{x}</li>"))}</ul>";
         }
     }
 }

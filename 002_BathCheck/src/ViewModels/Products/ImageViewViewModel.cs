@@ -16,8 +16,6 @@ namespace BathCheck.ViewModels.Products
 
         public override void Init(object initData)
         {
-            base.Init(initData);
-
             ImageName = (string)initData;
 
             // Only the metric base name is turned into its imperial variant; any other image name
@@ -28,6 +26,8 @@ namespace BathCheck.ViewModels.Products
             }
 
             AnalyticsViewName = $"Image View of {ImageName}";
+
+            base.Init(initData);
         }
 
         public override void ViewIsAppearing()

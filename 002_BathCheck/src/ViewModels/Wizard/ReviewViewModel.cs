@@ -613,6 +613,11 @@ public partial class ReviewViewModel : BaseViewModel
 
             await _bathCheckApi.SendEmail(emailRequest);
 
+            // Sent before the optional auto-save clears the preferences, so its recipients follow
+            // the unit in force. Because the save path does not send its own copy, this "Email"
+            // copy is the one the company receives.
+            SendAutomatedEmail("Email");
+
             // On devices a successful email also saves to history with autoSave set, which skips
             // the save alert and the "Save" automated copy. SaveFromPopup returns quietly when
             // IsSaveValid is false, for example when there is no client reference.
@@ -638,10 +643,6 @@ public partial class ReviewViewModel : BaseViewModel
 
             AnalyticsService.LogEvent($"Email_Success_on_{EssentialService.DevicePlatform}");
 
-            // This runs after the optional auto-save. Because the save path did not send its own
-            // copy, this "Email" copy is the one the company receives.
-            SendAutomatedEmail("Email");
-
             SecureSettingsService.FullName = FullName;
             SecureSettingsService.Email = EmailAddress;
             SecureSettingsService.Country = Country;
@@ -666,6 +667,14 @@ public partial class ReviewViewModel : BaseViewModel
 
     public void SendAutomatedEmail(string method, bool isSave = false)
     {
+        // The recipients are decided before the caller goes on to clear the preferences.
+        var toAutoEmailAddress = "results@company.example,owner@company.example";
+
+        if (SettingsService.IsImperial)
+        {
+            toAutoEmailAddress += ",info@imperial-office.example";
+        }
+
         // This is fire-and-forget. The caller returns before the send finishes, and a failure is
         // only logged, never shown to the user.
         Task.Run(async () =>
@@ -679,13 +688,6 @@ public partial class ReviewViewModel : BaseViewModel
                 if (!_hasSentAutoEmail)
                 {
                     var email = CreateEmail(true, isSave);
-
-                    var toAutoEmailAddress = "results@company.example,owner@company.example";
-
-                    if (SettingsService.IsImperial)
-                    {
-                        toAutoEmailAddress += ",info@imperial-office.example";
-                    }
 
                     // This is null when no email was sent first, for example on the save path, and
                     // then the automated copy goes out with no images.
