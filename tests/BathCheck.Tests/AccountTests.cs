@@ -33,6 +33,7 @@ namespace BathCheck.Tests
             phone.Do("back");
             Assert.Contains("!! Delete History", phone.Do("tap (long press) Client A"));
             phone.Do($"answer {AppText.Delete}");
+            Wizard.WaitUntil(() => !phone.Show().Contains("Client A"));
             phone.Do("tap (long press) Client B");
             phone.Do($"answer {AppText.Delete}");
             phone.WaitFor("You have no history");
