@@ -53,11 +53,6 @@ namespace BathCheck.Forms.Pages
             try
             {
                 base.OnDisappearing();
-
-                // Recorded before ViewIsDisappearing runs, and overwritten with null when no view
-                // model is set.
-                BasePageHelpers.PreviousViewModel = ViewModel;
-
                 ViewModel?.ViewIsDisappearing();
             }
             catch (Exception ex)
@@ -65,10 +60,5 @@ namespace BathCheck.Forms.Pages
                 BathCheckLogging.Log(ex);
             }
         }
-    }
-
-    public static class BasePageHelpers
-    {
-        public static BaseViewModel PreviousViewModel { get; set; }
     }
 }
