@@ -97,6 +97,17 @@ namespace BathCheck.Tests
         }
 
         /// <summary>
+        /// Types the hip width, lower leg length and seat depth on the user measurements and taps
+        /// Next.
+        /// </summary>
+        public static string Measure(Phone.Phone phone, double hip, double lowerLeg, double seatDepth)
+        {
+            return phone.Do(Type(AppText.UserMeasurementsPlaceholder, hip),
+                $"tap {AppText.UserMeasurementsLowerLegLengthTitle}", $"type 5 {lowerLeg}",
+                $"tap {AppText.UserMeasurementsSeatDepthTitle}", $"type 7 {seatDepth}", "tap Next");
+        }
+
+        /// <summary>
         /// Waits until the condition holds, for ten seconds at the most.
         /// </summary>
         public static void WaitUntil(System.Func<bool> condition)

@@ -146,9 +146,7 @@ namespace BathCheck.Tests
             using var phone = Phones.Start();
             Wizard.ShowerToMeasurements(phone);
 
-            var order = phone.Do(Wizard.Type(AppText.UserMeasurementsPlaceholder, 350),
-                $"tap {AppText.UserMeasurementsLowerLegLengthTitle}", "type 5 400",
-                $"tap {AppText.UserMeasurementsSeatDepthTitle}", "type 7 450", "tap Next");
+            var order = Wizard.Measure(phone, 350, 400, 450);
             Assert.Contains("(P2)", order);
             Assert.Contains("(LAT-BELT)", order);
             Assert.Contains(AppText.HipWidthMessage3, phone.Do($"tap {AppText.FurtherInstructions}"));
@@ -165,9 +163,8 @@ namespace BathCheck.Tests
             using var phone = Phones.Start();
             Wizard.ShowerToMeasurements(phone);
 
-            var warned = phone.Do($"tap {AppText.Inches}", Wizard.Type(AppText.UserMeasurementsPlaceholder, 24),
-                $"tap {AppText.UserMeasurementsLowerLegLengthTitle}", "type 5 16",
-                $"tap {AppText.UserMeasurementsSeatDepthTitle}", "type 7 18", "tap Next");
+            phone.Do($"tap {AppText.Inches}");
+            var warned = Wizard.Measure(phone, 24, 16, 18);
             Assert.Contains(AppText.UserMeasurementsWiderThanDoor, warned);
 
             phone.Do(Wizard.TapNth(warned, AppText.Next, 2), "tap Back", "tap Back", "tap Next");
@@ -303,9 +300,7 @@ namespace BathCheck.Tests
             using var phone = Phones.Start();
             Wizard.ShowerToMeasurements(phone);
 
-            var blocked = phone.Do(Wizard.Type(AppText.UserMeasurementsPlaceholder, 671),
-                $"tap {AppText.UserMeasurementsLowerLegLengthTitle}", "type 5 400",
-                $"tap {AppText.UserMeasurementsSeatDepthTitle}", "type 7 450", "tap Next");
+            var blocked = Wizard.Measure(phone, 671, 400, 450);
             Assert.Contains(AppText.HipWidthErrorMessage, blocked);
             Assert.DoesNotContain($"] {AppText.Next}\n", blocked);
         }
