@@ -111,7 +111,7 @@ namespace BathCheck.Tests
             // A step built anew from what was stored shows it in inches again.
             phone.Do(Wizard.Type(AppText.ShowerDoorSizeEntry, 24), "tap Next", "tap Back", "tap Back", "tap Next");
             var field = phone.WaitFor(AppText.ShowerDoorSizeHeading).Split('\n').First(l => l.Contains($"({AppText.ShowerDoorSizeEntry}"));
-            Assert.Equal(24.02, double.Parse(field.Substring(field.IndexOf(')') + 2)));
+            Assert.Equal(24, double.Parse(field.Substring(field.IndexOf(')') + 2)));
         }
 
         [Fact]
@@ -168,7 +168,7 @@ namespace BathCheck.Tests
             Assert.Contains(AppText.UserMeasurementsWiderThanDoor, warned);
 
             phone.Do(Wizard.TapNth(warned, AppText.Next, 2), "tap Back", "tap Back", "tap Next");
-            Assert.Contains($"{AppText.Inches.ToLower()}) 24.02", phone.WaitFor(AppText.UserMeasurementsHeading));
+            Assert.Contains($"{AppText.Inches.ToLower()}) 24\n", phone.WaitFor(AppText.UserMeasurementsHeading));
         }
 
         [Fact]

@@ -16,7 +16,7 @@ namespace BathCheck.Utilities
 
         public static double ToMillimetres(this double inches)
         {
-            return Math.Round(inches * 25.4);
+            return Math.Round(inches * 25.4, 1);
         }
 
         /// <summary>
