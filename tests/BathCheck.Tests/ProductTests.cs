@@ -34,6 +34,7 @@ namespace BathCheck.Tests
             screen = phone.Do($"tap {AppText.SB2}");
             Assert.Contains(AppText.SB2, screen);
             Assert.Contains(Plain(AppText.SB2About), screen);
+            phone.WaitFor("[analytics] Product Details of SB-2");
         }
 
         [Fact]

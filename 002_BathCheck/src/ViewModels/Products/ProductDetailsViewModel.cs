@@ -54,8 +54,6 @@ namespace BathCheck.ViewModels.Products
 
         public override void Init(object initData)
         {
-            base.Init(initData);
-
             // CreateHeading must run first. It is the only place Code gets its value before it is
             // copied and normalised below.
             CreateHeading((string)initData);
@@ -79,6 +77,8 @@ namespace BathCheck.ViewModels.Products
 
             GetProductInfo(Code);
             AnalyticsViewName = "Product Details of " + TitleCode;
+
+            base.Init(initData);
         }
 
         /// <summary>
