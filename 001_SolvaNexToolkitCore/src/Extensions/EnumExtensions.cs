@@ -71,7 +71,7 @@ namespace SolvaNex.Toolkit.Core.Extensions
         public static int GetSortOrder(this Enum enumVal)
         {
             var attributes = enumVal.GetAttributeOfType<OrderAttribute>();
-            return attributes.Order;
+            return attributes?.Order ?? 0;
         }
 
         /// <summary>
@@ -96,10 +96,10 @@ namespace SolvaNex.Toolkit.Core.Extensions
         /// </summary>
         public static List<string> GetListOfEnumValuesWithOrder<T>()
         {
-            Dictionary<int, string> list = new Dictionary<int, string>();
+            List<KeyValuePair<int, string>> list = new List<KeyValuePair<int, string>>();
             foreach (Enum value in Enum.GetValues(typeof(T)))
             {
-                list.Add(value.GetSortOrder(), value.GetDescription());
+                list.Add(new KeyValuePair<int, string>(value.GetSortOrder(), value.GetDescription()));
             }
             return list.OrderBy(i => i.Key).Select(i => i.Value).ToList();
         }

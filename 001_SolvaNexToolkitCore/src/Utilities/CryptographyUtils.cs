@@ -115,10 +115,12 @@ namespace SolvaNex.Toolkit.Core.Utilities
 
         public static byte[] GenerateSalt()
         {
-            RNGCryptoServiceProvider random = new RNGCryptoServiceProvider();
-            byte[] salt = new byte[32];
-            random.GetBytes(salt);
-            return salt;
+            using (RNGCryptoServiceProvider random = new RNGCryptoServiceProvider())
+            {
+                byte[] salt = new byte[32];
+                random.GetBytes(salt);
+                return salt;
+            }
         }
 
         public static Task<byte[]> CreateKey(string password, int keyBytes = 32)
@@ -129,8 +131,8 @@ namespace SolvaNex.Toolkit.Core.Utilities
         static Task<byte[]> CreateKey(string password, byte[] salt, int keyBytes = 32)
         {
             const int Iterations = 500;
-            var keyGenerator = new Rfc2898DeriveBytes(password, salt, Iterations);
-            return Task.FromResult(keyGenerator.GetBytes(keyBytes));
+            using (var keyGenerator = new Rfc2898DeriveBytes(password, salt, Iterations))
+                return Task.FromResult(keyGenerator.GetBytes(keyBytes));
         }
     }
 }

@@ -14,13 +14,13 @@ namespace SolvaNex.Toolkit.Core.Utilities
 
         public static void LogError(string error, [CallerMemberName] string memberName = null, [CallerFilePath] string fileName = null, [CallerLineNumber] int sourceLine = 0, bool suppressUiAlert = false)
         {
-            Log(error, LogLevel.Error);
             var errorString = error;
             if (fileName is object)
             {
                 var className = fileName.Split(new[] { "/", "\\" }, StringSplitOptions.RemoveEmptyEntries).LastOrDefault();
                 errorString = $"{className}:{sourceLine}:{memberName}:{error}";
             }
+            Log(errorString, LogLevel.Error);
         }
 
         public static void LogAsJson(this object objectToLog)
