@@ -124,13 +124,13 @@ namespace BathCheck.Tests
         }
 
         /// <summary>
-        /// Puts an image in the device's gallery or camera folder.
+        /// Puts an image of at most three bytes in the device's gallery or camera folder.
         /// </summary>
-        public static void AddImage(string folder, string name)
+        public static void AddImage(string folder, string name, int length = 3)
         {
             var path = Path.Combine(Path.GetDirectoryName(Xamarin.Essentials.FileSystem.AppDataDirectory), folder, name);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllBytes(path, new byte[] { 0xFF, 0xD8, (byte)name.Length });
+            File.WriteAllBytes(path, new byte[] { 0xFF, 0xD8, (byte)name.Length }.Take(length).ToArray());
             File.SetLastWriteTimeUtc(path, System.DateTime.UtcNow.AddSeconds(Directory.GetFiles(Path.GetDirectoryName(path)).Length));
         }
     }

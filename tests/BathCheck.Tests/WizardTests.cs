@@ -138,6 +138,12 @@ namespace BathCheck.Tests
             Assert.DoesNotContain("camera.jpg", deleted);
             Assert.Contains("third.jpg", deleted);
             Assert.Equal("", phone.OnUi(() => Resolve<ISettingsService>(phone).ShowerPhoto1));
+
+            // A smaller photo picked under an earlier photo's name replaces the whole saved copy.
+            Wizard.AddImage("Pictures", "gallery.jpg", 2);
+            phone.Do($"tap {AppText.Upload}", $"answer {AppText.ChoosePhoto}");
+            Wizard.WaitUntil(() => phone.OnUi(() => Resolve<ISettingsService>(phone).ShowerPhoto1) != "");
+            Assert.Equal(2, new System.IO.FileInfo(phone.OnUi(() => Resolve<ISettingsService>(phone).ShowerPhoto1)).Length);
         }
 
         [Fact]
@@ -155,6 +161,14 @@ namespace BathCheck.Tests
             Assert.Contains("(LAT)  x 2", review);
             Assert.Contains($"{AppText.UserMeasurementsHipWidthTitle}\n350{AppText.MillimetresUnit}", review);
             Assert.Contains($"{AppText.UserMeasurementsSeatDepthTitle}\n450{AppText.MillimetresUnit}", review);
+
+            // Back on the measurements, a tab switch shows the page again without a Next; the
+            // next Next gives the same instructions as before.
+            var instructions = phone.OnUi(() => Resolve<ISessionService>(phone).ShowerInstructions.ToArray());
+            phone.Do($"tap {AppText.ReviewEdit}", "tap Back", "tab Home", "tab Wizard");
+            phone.WaitFor(AppText.UserMeasurementsHeading);
+            phone.Do("tap Next");
+            Assert.Equal(instructions, phone.OnUi(() => Resolve<ISessionService>(phone).ShowerInstructions.ToArray()));
         }
 
         [Fact]

@@ -66,7 +66,7 @@ namespace BathCheck.ViewModels
                     Products = item.Products,
                     Measurements = item.Measurements,
                     Images = item.Images,
-                    Image = images.FirstOrDefault(),
+                    Image = images?.FirstOrDefault(),
                     FurtherInstructions = item.FurtherInstructions,
                     SelectHistoryCommand = SelectHistoryCommand,
                     DeleteHistoryCommand = DeleteHistoryCommand

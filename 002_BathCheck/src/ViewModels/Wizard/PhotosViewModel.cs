@@ -44,8 +44,7 @@ namespace BathCheck.ViewModels.Wizard
             Title = SessionService.CurrentTitle;
 
             // Slot 0 starts selected so Delete acts on it before any tap. The GUID paths keep the
-            // three slots distinct until real paths are loaded, since PhotoTapped finds a slot by
-            // path.
+            // three slots distinct until real paths are loaded.
             Images.Add(new ImageDisplay { ImagePath = Guid.NewGuid().ToString(), Column = 0, IsSelected = true });
             Images.Add(new ImageDisplay { ImagePath = Guid.NewGuid().ToString(), Column = 1, });
             Images.Add(new ImageDisplay { ImagePath = Guid.NewGuid().ToString(), Column = 2, });
@@ -151,9 +150,9 @@ namespace BathCheck.ViewModels.Wizard
             {
                 Images.ForEach(x => x.IsSelected = false);
 
-                // The slot is matched by path, so two slots with the same path resolve to the
-                // first; if none matches, the null access throws and is only logged.
-                var image = Images.FirstOrDefault(x => x.ImagePath == arg.ImagePath);
+                // The slot is matched by column, as two slots can hold the same path; if none
+                // matches, the null access throws and is only logged.
+                var image = Images.FirstOrDefault(x => x.Column == arg.Column);
                 image.IsSelected = true;
                 // Position tracks the selected column and is what Delete and DeleteImage act on.
                 Position = image.Column;
@@ -282,12 +281,11 @@ namespace BathCheck.ViewModels.Wizard
             }
 
             // The file is named after the photo, so a photo with the same name overwrites the
-            // earlier copy. OpenWrite does not truncate, so a shorter new file keeps the old
-            // file's trailing bytes.
+            // earlier copy.
             var newFile = Path.Combine(EssentialService.DataDirectory, photo.Name);
 
             using (var stream = photo.Data)
-            using (var newStream = File.OpenWrite(newFile))
+            using (var newStream = File.Create(newFile))
                 await stream.CopyToAsync(newStream);
 
             path = newFile;

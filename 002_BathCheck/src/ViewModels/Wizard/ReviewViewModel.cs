@@ -574,9 +574,8 @@ public partial class ReviewViewModel : BaseViewModel
                     // and only log the status.
                     if(EssentialService.DevicePlatform == SharedPlatform.Web)
                     {
-                        var client = new HttpClient();
-
-                        await client.PutAsync(url, new StreamContent(fileStream));
+                        using var client = new HttpClient();
+                        using var response = await client.PutAsync(url, new StreamContent(fileStream));
                     }
                     else
                     {
@@ -594,8 +593,8 @@ public partial class ReviewViewModel : BaseViewModel
                                 }
                             }
                         }
-                        var res = (HttpWebResponse)await request.GetResponseAsync();
-                        Logging.LogAsJson(res.StatusCode);
+                        using (var res = (HttpWebResponse)await request.GetResponseAsync())
+                            Logging.LogAsJson(res.StatusCode);
                     }
 
                     _imageUrls.Add(objectKey);

@@ -175,6 +175,9 @@ namespace BathCheck.ViewModels.Wizard
             {
                 return;
             }
+            // What the last Next added is taken off once; a later appearance without a Next
+            // leaves the lists alone.
+            _hasNextOccured = false;
 
 
             // Removes the measurement instructions added when the page was last completed.
