@@ -84,7 +84,7 @@ namespace BathCheck.Forms.Converters
         public IList<StringSection> ProcessHtmlStrings(string rawText)
         {
             var sectionedMatches = Regex.Matches(rawText,
-                @"(<a.*?>.*?<\/a>|<b.*?>.*?<\/b>|<i.*?>.*?<\/i>|<u.*?>.*?<\/u>)",
+                @"(<a.*?>.*?<\/a>|<b\b.*?>.*?<\/b>|<i.*?>.*?<\/i>|<u.*?>.*?<\/u>)",
                 RegexOptions.Singleline);
 
             var stringSections = new List<StringSection>();
@@ -123,7 +123,7 @@ namespace BathCheck.Forms.Converters
 
                         if (!linkMatch.Success)
                         {
-                            linkMatch = Regex.Match(match.Value, @"<a\s+(?:[^>]*?\s+)?href=(['])(.*?)\1");
+                            linkMatch = Regex.Match(match.Value, @"(?<=<a\s+(?:[^>]*?\s+)?href=')[^']*(?=')");
                         }
                     }
 

@@ -24,8 +24,10 @@ namespace BathCheck.Forms.Services
         public async Task<Photo> CapturePhotoAsync()
         {
             // The opened stream goes to the caller, who owns it and must dispose it; the file name
-            // is kept alongside.
+            // is kept alongside. A cancelled capture gives null.
             var photo = await MediaPicker.CapturePhotoAsync();
+            if (photo == null)
+                return null;
 
             return new Photo()
             {
@@ -65,6 +67,8 @@ namespace BathCheck.Forms.Services
         public async Task<Photo> PickPhotoAsync()
         {
             var photo = await MediaPicker.PickPhotoAsync();
+            if (photo == null)
+                return null;
 
             return new Photo()
             {
